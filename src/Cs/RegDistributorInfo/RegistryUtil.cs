@@ -26,8 +26,7 @@ namespace RegDistributorInfo
 			}
 
 			{
-				RegistryKey key = null;
-				key = Registry.CurrentUser.OpenSubKey(keyName, true);
+				RegistryKey key = Registry.CurrentUser.OpenSubKey(keyName, true);
 				if (key == null)
 				{
 					key = Registry.CurrentUser.CreateSubKey(keyName);
